@@ -11,6 +11,12 @@ namespace LanlaZa.AionGame
         public double X;
         public double Y;
 
+        public Vector2D(double x, double y)
+        {
+            X = x;
+            Y = y;
+        }
+
         /// <summary>
         /// Changes this instance rather than making a new one and returns it so calls can chain;
         /// clone first to keep the original.
