@@ -183,7 +183,7 @@ namespace LanlaZa.AionGame
 			else if (ActivableSkillDictionary.ContainsKey(name))
 			{
 				ActivableSkillDictionaryCache.Add(name, ActivableSkillDictionary[name]);
-				return true;
+				return ActivableSkillDictionary[name];
 			}
 
 			return false;
