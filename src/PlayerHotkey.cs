@@ -129,6 +129,12 @@ namespace LanlaZa.AionGame
             }
         }
 
+        public PlayerHotkey()
+        {
+            Hotkeys = new Dictionary<int, Hotkey>();
+            CreateHandle(new CreateParams { Caption = "" });
+        }
+
         public void Dispose()
         {
             base.DestroyHandle();
