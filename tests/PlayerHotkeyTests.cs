@@ -1,7 +1,6 @@
 using System;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
-using LanlaZa.AionGame;
 using LanlaZa.AionGame.Enums;
 using LanlaZa.AionGame.Hooking;
 using Xunit;

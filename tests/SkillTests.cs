@@ -1,6 +1,5 @@
 using System.IO;
 using System.Linq;
-using LanlaZa.AionGame;
 using LanlaZa.AionGame.Enums;
 using Xunit;
 

@@ -1,4 +1,3 @@
-using LanlaZa.AionGame;
 using Xunit;
 
 namespace LanlaZa.AionGame.Tests
