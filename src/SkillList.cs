@@ -291,7 +291,7 @@ namespace LanlaZa.AionGame
 			{
 				if (name.EndsWith(item))
 				{
-					return (name.Substring(0, (name.Length - item.Length) - 1));
+					return (name.Substring(0, name.Length - item.Length));
 				}
 			}
 			return (name);
