@@ -330,7 +330,7 @@ namespace LanlaZa.AionGame
 			var attribute = element.Attribute(attributeName);
 			if (attribute != null)
 			{
-				return (string)attribute.Value;
+				return attribute.Value;
 			}
 			return ("");
 		}
