@@ -90,8 +90,6 @@ namespace LanlaZa.AionGame
 				// Expects a root element named skills, with one child element per skill.
 				var xmlElementSkillTab = XDocument.Load(fileName).Element("skills");
 
-				var tempSkillList = new List<Skill>();
-
 				Trace.WriteLine("Loading ID and Name " + fileName);
 				foreach (var item in xmlElementSkillTab.Elements())
 				{
@@ -130,8 +128,6 @@ namespace LanlaZa.AionGame
 					}
 					// A repeated id replaces the earlier skill.
 					SkillListID[skill.Id] = skill;
-
-					tempSkillList.Add(skill);
 				}
 
 				// Runs after the whole file is read, so each flag reflects every entry sharing a
