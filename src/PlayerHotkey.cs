@@ -120,10 +120,10 @@ namespace LanlaZa.AionGame
                 // here.
                 foreach (var pair in Hotkeys)
                 {
-                    var hotkey2 = pair.Value;
-                    if ((hotkey2.Key == key) && (hotkey2.Modifier == modifier))
+                    var hotkey = pair.Value;
+                    if ((hotkey.Key == key) && (hotkey.Modifier == modifier))
                     {
-                        hotkey2.Handler();
+                        hotkey.Handler();
                     }
                 }
             }
