@@ -115,7 +115,7 @@ namespace LanlaZa.AionGame
                 // WM_HOTKEY puts the virtual key in the high word of LParam and the modifier flags
                 // in the low word; for Ctrl+F5, 0x00740002 gives key 0x74 and modifier 0x2.
                 var key = (Keys)(((int)m.LParam >> 16) & 0xffff);
-                var modifier = (eKeyModifier)(((uint)(int)m.LParam) & 0xffff);
+                var modifier = (eKeyModifier)((int)m.LParam & 0xffff);
                 // Dispatch matches on key and modifier alone, so the dictionary ID plays no part
                 // here.
                 foreach (var pair in Hotkeys)
